@@ -18,6 +18,7 @@ public class LS_CharAnim : MonoBehaviour {
 				"onCompleteTarget",
 				gameObject
 				));
+		EyeBlink();
 	}
 	
 	void PlayAnim()
@@ -46,7 +47,7 @@ public class LS_CharAnim : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Animator off 2s, on 1s, repeating. This begins only once EyeBlink is first called.
+	/// Animator off 2s, on 1s, repeating, from Start on.
 	/// </summary>
 	void EyeBlink()
 	{

@@ -115,6 +115,7 @@ public class LcAnim : MonoBehaviour
 		Invoke ("playbgsndfun", 3f);
 
 		Level_no.text = "Level " + TargetBoard.obj.LevelNo;
+		BoosterUnlockPopup ();
 	}
 
 	void BoosterUnlockPopup ()
@@ -156,6 +157,9 @@ public class LcAnim : MonoBehaviour
 	
 	public void ShowTransparentBG ()
 	{
+		// Half dark behind the toast, and clear again when it leaves at 5 s.
+		iTween.FadeTo (blackbg, iTween.Hash ("alpha", 0.5f, "time", 0.5f));
+		iTween.FadeTo (blackbg, iTween.Hash ("alpha", 0, "time", 0.5f, "delay", 5));
 	}
 
 	public IEnumerator HandleFBScroller ()

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class bar : MonoBehaviour {
+
+	// Stars won in the level played.
+	public static int StarCount;
+}
