@@ -12,6 +12,7 @@ public static class Program
 	public static void Main ()
 	{
 		Map ();
+		MapPages ();
 	}
 
 	/// <summary>Signs in to Facebook and the game's backend, as the game's sign-in does.</summary>
@@ -44,5 +45,69 @@ public static class Program
 			+ ", Level12's number at " + GameObject.Find ("Level12").transform.FindChild ("Lev_No").position);
 		Console.WriteLine ("stars saved on " + ParseUser.CurrentUser.Username + "'s Parse user: " + ParseUser.CurrentUser [StoreManager.levelstarsStr]
 			+ "; marker picture: " + map.MovingIcon1.GetComponent<FBFriendLevelSelection> ().ProfilePic.material.mainTexture.name);
+	}
+
+	/// <summary>The map's other jobs, from the player's input.</summary>
+	static void MapPages ()
+	{
+		Engine.Reset ();
+		PlayerPrefs.SetInt (StoreManager.levelsUnlockedStr, 12);
+		LController map = Scenes.Map ();
+		Engine.Run (3);
+		Console.WriteLine ("== Drag");
+		float y = map.cam.transform.position.y;
+		Drag (100, 150);
+		Console.WriteLine ("dragging up 50 px moved the camera by " + (map.cam.transform.position.y - y) + " at release; direct click " + LController.directClick);
+		Engine.Run (2);
+		Console.WriteLine ("after the glide the camera is at y " + map.cam.transform.position.y);
+		Drag (100, 5000);
+		Engine.Run (2);
+		Console.WriteLine ("a long drag up stops at y " + map.cam.transform.position.y);
+
+		Console.WriteLine ("== Character and scroller");
+		GameObject character = GameObject.Find ("Character");
+		for (int i = 0; i < 8; i++) {
+			Console.WriteLine ("character y scale " + character.transform.localScale.y.ToString ("0.000") + ", eyes animating " + character.GetComponent<LS_CharAnim> ().Char.enabled);
+			Engine.Run (0.5f);
+		}
+		GameObject scroller = GameObject.Find ("Scroller");
+		Input.SetAxis ("Vertical", 1);
+		Engine.Run (0.5f);
+		Input.SetAxis ("Vertical", 0);
+		Console.WriteLine ("the Vertical axis moved the scroller to y " + scroller.transform.position.y);
+		Engine.Frame ();
+		Console.WriteLine ("and it is brought back to y " + scroller.transform.position.y);
+
+		Console.WriteLine ("== Settings page");
+		SettingPageAnim settings = SettingPageAnim.obj;
+		Console.WriteLine ("sound volume " + AudioListener.volume + "; page shown " + settings.gameObject.activeSelf);
+		settings.ShowSettingPage ();
+		Engine.Run (2);
+		Console.WriteLine ("shown at local y " + settings.transform.localPosition.y + ", sound button scale " + settings.SoundBtn.transform.localScale.x
+			+ " alpha " + settings.SoundBtn.renderer.material.color.a + ", backdrop " + TargetBoard.obj.BlackImage.activeSelf + ", map input " + LController.isEnabled);
+		settings.HideSettingPage ();
+		Engine.Run (1.5f);
+		Console.WriteLine ("hidden at local y " + settings.transform.localPosition.y + ", sound button scale " + settings.SoundBtn.transform.localScale.x
+			+ ", backdrop " + TargetBoard.obj.BlackImage.activeSelf + ", map input " + LController.isEnabled);
+
+		Console.WriteLine ("== Lives page");
+		GameObject lives = GameObject.Find ("LivesButton");
+		lives.SendMessage ("OnMouseDown");
+		Engine.Run (1.5f);
+		GameObject page = GameObject.Find ("GetMoreLifes");
+		Console.WriteLine ("pages shown " + map.pieces [1].activeSelf + ", marker shown " + map.MovingIcon1.activeSelf + ", sound " + RPlayer.obj.Source1.clip.name
+			+ ", button back at y " + lives.transform.position.y + ", messages unread " + GameObject.Find ("FBMessageButton").transform.FindChild ("Badge").gameObject.activeSelf);
+		Console.WriteLine ("lives page at local y " + page.transform.localPosition.y + ", scale " + page.transform.localScale.x + ", backdrop " + TargetBoard.obj.BlackImage.activeSelf + ", map input " + LController.isEnabled);
+	}
+
+	/// <summary>Presses, moves the mouse from y to y2 and releases, a frame each.</summary>
+	public static void Drag (float y, float y2)
+	{
+		Input.Press (new Vector3 (0, y, 0));
+		Engine.Frame ();
+		Input.mousePosition = new Vector3 (0, y2, 0);
+		Engine.Frame ();
+		Input.Release ();
+		Engine.Frame ();
 	}
 }

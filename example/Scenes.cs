@@ -76,7 +76,8 @@ public static class Scenes
 		}
 		map.pieces.Add (page);
 		Fill (map.MovingIcon1.AddComponent<FBFriendLevelSelection> (), map.MovingIcon1);
-		Fill (Add<FBMessageButton> ("FBMessageButton"), null);
+		FBMessageButton messages = Add<FBMessageButton> ("FBMessageButton");
+		Fill (messages, messages.gameObject);
 		Add<Buttonlives> ("LivesButton");
 		Add<GetMoreLifeAnim> ("GetMoreLifes", null).transform.localPosition = new Vector3 (0, 12, 0);
 		SettingPageAnim settings = Add<SettingPageAnim> ("SettingPage");
