@@ -13,6 +13,7 @@ public static class Program
 	{
 		Map ();
 		MapPages ();
+		Boosters ();
 	}
 
 	/// <summary>Signs in to Facebook and the game's backend, as the game's sign-in does.</summary>
@@ -109,5 +110,57 @@ public static class Program
 		Engine.Frame ();
 		Input.Release ();
 		Engine.Frame ();
+	}
+
+	public static readonly string[] boosters = { "lolypop", "magicstrip", "rocket_h", "rocket_v", "chacoplus", "freeswitch", "chacogrid", "colorchanger" };
+
+	public static GameObject Child (Component c, string name)
+	{
+		return c.transform.FindChild (name).gameObject;
+	}
+
+	/// <summary>The booster bar and the picks, as the game's buttons call them.</summary>
+	static void Boosters ()
+	{
+		Engine.Reset ();
+		PlayerPrefs.SetInt (StoreManager.levelsUnlockedStr, 12);
+		PlayerPrefs.SetInt (StoreManager.coinsStr, 500);
+		BoosterStrip strip = Scenes.Boosters ();
+		Engine.Run (1.1f);
+		Console.WriteLine ("== Booster bar, 12 levels unlocked");
+		for (int n = 1; n <= 8; n++)
+			Console.WriteLine (boosters [n - 1] + ": disabled background " + Child (strip, "icon" + n + "_bg_disabled").activeSelf + ", count shown "
+				+ Child (strip, "icon" + n + "_no_text").renderer.enabled + ", icon alpha " + Child (strip, boosters [n - 1] + "_icon").renderer.material.color.a.ToString ("0.0"));
+		strip.HiLightDownToNorm ();
+		strip.HiLightIcon ("chocoplus_pwr");
+		Console.WriteLine ("lit: " + string.Join (", ", Lit (strip, "highlight").Concat (Lit (strip, "hightlight"))));
+		strip.ShowPurchaseConform (5);
+		Console.WriteLine ("purchase box shown " + strip.buyConformBox.activeSelf + " with " + string.Join (", ", Lit (strip, "disp_bx")) + ": "
+			+ strip.boostername.text + ", " + strip.boostercost.text + ", " + strip.availablecoins.text);
+		PlayerPrefs.SetInt (StoreManager.coinsStr, 420);
+		strip.ShowPurchaseConform (9);
+		Console.WriteLine ("booster 9: display boxes shown " + Lit (strip, "disp_bx").Count () + ": " + strip.boostername.text + ", " + strip.boostercost.text + ", " + strip.availablecoins.text);
+		strip.HidePurchaseConform ();
+		Console.WriteLine ("purchase box shown " + strip.buyConformBox.activeSelf);
+
+		Console.WriteLine ("== Booster picks");
+		SelectedBoosterAnim picks = SelectedBoosterAnim.obj;
+		picks.ShowColorBooster ();
+		Engine.Run (1.4f);
+		Console.WriteLine ("colour booster picked " + StoreManager.isBooster1_selected + ": icon " + picks.ColorBomb.transform.localScale.x.ToString ("0.00") + ", tick " + picks.RightMark.transform.localScale.x.ToString ("0.00"));
+		Engine.Run (1);
+		Console.WriteLine ("panel shown after 2.4 s " + picks.gameObject.activeSelf);
+		picks.DeselectHorizontalPower ();
+		Engine.Run (1.4f);
+		Console.WriteLine ("horizontal power picked " + StoreManager.isBooster3_selected + ": icon " + picks.HR_Power.transform.localScale.x.ToString ("0.00") + ", cross " + picks.WrongMark_H.transform.localScale.x.ToString ("0.00"));
+		Engine.Run (1);
+		Console.WriteLine ("panel shown after 2.4 s " + picks.gameObject.activeSelf);
+	}
+
+	/// <summary>The names of the shown children whose names begin so.</summary>
+	public static System.Collections.Generic.IEnumerable<string> Lit (Component c, string prefix)
+	{
+		return Enumerable.Range (0, c.transform.childCount).Select (i => c.transform.GetChild (i).gameObject)
+			.Where (g => g.name.StartsWith (prefix) && g.activeSelf).Select (g => g.name);
 	}
 }
