@@ -14,6 +14,7 @@ public static class Program
 		Map ();
 		MapPages ();
 		Boosters ();
+		LevelComplete ();
 	}
 
 	/// <summary>Signs in to Facebook and the game's backend, as the game's sign-in does.</summary>
@@ -162,5 +163,43 @@ public static class Program
 	{
 		return Enumerable.Range (0, c.transform.childCount).Select (i => c.transform.GetChild (i).gameObject)
 			.Where (g => g.name.StartsWith (prefix) && g.activeSelf).Select (g => g.name);
+	}
+
+	/// <summary>Level 9 won with 1500 points and two stars, 11 levels unlocked, against two other players.</summary>
+	static void LevelComplete ()
+	{
+		Engine.Reset ();
+		PlayerPrefs.SetInt (StoreManager.levelsUnlockedStr, 11);
+		PlayerPrefsX.SetIntArray ("HighScore", new[] { 900, 800, 700, 600, 500, 400, 300, 200, 1000 });
+		foreach (string name in new[] { "Bob", "Cy" }) {
+			ParseUser other = new ParseUser { Username = name };
+			other ["level9"] = name.Length * 700;
+			other.SaveAsync ();
+		}
+		SignIn ("Ann");
+		MironoLevelParserXML.currentLevel = 9;
+		JMFUtils.gm = new GameManager { score = 1500 };
+		bar.StarCount = 2;
+		LcAnim screen = Scenes.LevelComplete ();
+		Console.WriteLine ("== Level complete");
+		Engine.Run (1);
+		Console.WriteLine (screen.Level_no.text + "; sounds " + string.Join (", ", new[] { RPlayer.obj.Source1, RPlayer.obj.Source3, RPlayer.obj.Source4 }.Select (a => a.clip.name))
+			+ "; shuffle banner shown " + ShuffleAnimation.Instance.gameObject.activeSelf + "; music " + RPlayer.obj.BgM.isPlaying);
+		Console.WriteLine ("toast \"" + screen.Booster_text.text.Replace ("\n", " ") + "\" at x " + screen.Booster_Popup.transform.localPosition.x + ", backdrop alpha "
+			+ screen.blackbg.renderer.material.color.a + ", score slider scrolls " + SliderControlHorizontal.mee.IsScrollCameraActive);
+		Engine.Run (6);
+		Console.WriteLine ("at 7 s: music " + RPlayer.obj.BgM.isPlaying + "; score " + screen.Score.GetComponent<TextMesh> ().text + ", best " + screen.BestScore.GetComponent<TextMesh> ().text
+			+ ", saved best scores " + string.Join (" ", PlayerPrefsX.GetIntArray ("HighScore")));
+		Console.WriteLine ("stars' alpha " + string.Join (" ", new[] { screen.Star1, screen.Star2, screen.Star3 }.Select (g => g.renderer.material.color.a))
+			+ ", star effects at " + string.Join (" ", Engine.Objects.Where (g => g.name == "Effect(Clone)").Select (g => g.transform.position)));
+		Console.WriteLine ("toast at x " + screen.Booster_Popup.transform.localPosition.x + ", backdrop alpha " + screen.blackbg.renderer.material.color.a + ", score slider scrolls " + SliderControlHorizontal.mee.IsScrollCameraActive);
+		Console.WriteLine ("Parse: Ann's level9 " + ParseUser.CurrentUser ["level9"] + "; scores for level 9: " + string.Join (", ", parseScoreLoaderScript.obj.Scores.Select (u => u.Username + " " + u ["level9"]))
+			+ "; slider at " + SliderControlHorizontal.ScoreScrollerY);
+		Engine.Run (2);
+		Console.WriteLine ("at 9 s: unlock panel shown " + screen.boosterunlock.activeSelf + " at y " + screen.boosterunlock.transform.localPosition.y + " with " + string.Join (", ", Lit (screen, "").Where (n => n.EndsWith ("_pwr")))
+			+ ": " + screen.boostername.text + " / " + screen.boosternametxt.text + " / " + screen.boosternametxt2.text + "; backdrop alpha " + screen.blackbg.renderer.material.color.a);
+		Engine.Run (4.5f);
+		Console.WriteLine ("at 13.5 s: unlock panel at y " + screen.boosterunlock.transform.localPosition.y + ", backdrop alpha " + screen.blackbg.renderer.material.color.a
+			+ ", lollipop flag saved " + PlayerPrefs.GetInt ("IsLolipopUnlocked"));
 	}
 }
