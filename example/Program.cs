@@ -67,11 +67,16 @@ public static class Program
 		Console.WriteLine ("a long drag up stops at y " + map.cam.transform.position.y);
 
 		Console.WriteLine ("== Character and scroller");
-		GameObject character = GameObject.Find ("Character");
-		for (int i = 0; i < 8; i++) {
-			Console.WriteLine ("character y scale " + character.transform.localScale.y.ToString ("0.000") + ", eyes animating " + character.GetComponent<LS_CharAnim> ().Char.enabled);
-			Engine.Run (0.5f);
+		LS_CharAnim character = GameObject.Find ("Character").GetComponent<LS_CharAnim> ();
+		float low = 1, high = 0;
+		string eyes = "";
+		for (int i = 1; i <= 150; i++) {
+			Engine.Frame ();
+			low = Math.Min (low, character.transform.localScale.y);
+			high = Math.Max (high, character.transform.localScale.y);
+			eyes += i % 25 == 0 ? (character.Char.enabled ? " on" : " off") : "";
 		}
+		Console.WriteLine ("over 3 s the character's y scale swings between " + low + " and " + high + "; its eyes every 0.5 s:" + eyes);
 		GameObject scroller = GameObject.Find ("Scroller");
 		Input.SetAxis ("Vertical", 1);
 		Engine.Run (0.5f);
