@@ -189,7 +189,7 @@ public static class Program
 		Console.WriteLine ("== Level complete");
 		Engine.Run (1);
 		Console.WriteLine (screen.Level_no.text + "; sounds " + string.Join (", ", new[] { RPlayer.obj.Source1, RPlayer.obj.Source3, RPlayer.obj.Source4 }.Select (a => a.clip.name))
-			+ "; shuffle banner shown " + ShuffleAnimation.Instance.gameObject.activeSelf + "; music " + RPlayer.obj.BgM.isPlaying);
+			+ "; fade alpha " + FadeImage.Instance.renderer.material.color.a + "; shuffle banner shown " + ShuffleAnimation.Instance.gameObject.activeSelf + "; music " + RPlayer.obj.BgM.isPlaying);
 		Console.WriteLine ("toast \"" + screen.Booster_text.text.Replace ("\n", " ") + "\" at x " + screen.Booster_Popup.transform.localPosition.x + ", backdrop alpha "
 			+ screen.blackbg.renderer.material.color.a + ", score slider scrolls " + SliderControlHorizontal.mee.IsScrollCameraActive);
 		Engine.Run (6);

@@ -79,7 +79,7 @@ public static class Scenes
 		FBMessageButton messages = Add<FBMessageButton> ("FBMessageButton");
 		Fill (messages, messages.gameObject);
 		Add<Buttonlives> ("LivesButton");
-		Add<GetMoreLifeAnim> ("GetMoreLifes", null).transform.localPosition = new Vector3 (0, 12, 0);
+		Add<GetMoreLifeAnim> ("GetMoreLifes").transform.localPosition = new Vector3 (0, 12, 0);
 		SettingPageAnim settings = Add<SettingPageAnim> ("SettingPage");
 		settings.transform.localPosition = new Vector3 (0, 12, 0);
 		Fill (settings, settings.gameObject);

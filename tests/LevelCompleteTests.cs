@@ -40,6 +40,7 @@ public class LevelCompleteTests : IDisposable
 		LcAnim screen = Open (9, 1500, 2, 0, 0, 0, 0, 0, 0, 0, 0, 1000);
 		Engine.Run (1);
 		Assert.Equal ("Level 9", screen.Level_no.text);
+		Assert.Equal (0, Alpha (FadeImage.Instance.gameObject));
 		Assert.False (ShuffleAnimation.Instance.gameObject.activeSelf);
 		Assert.True (RPlayer.obj.Source1.isPlaying && RPlayer.obj.Source3.isPlaying && RPlayer.obj.Source4.isPlaying);
 		Assert.False (RPlayer.obj.BgM.isPlaying);
