@@ -28,7 +28,7 @@ public static class Program
 	/// <summary>The stars shown on a level button.</summary>
 	public static int Stars (GameObject button)
 	{
-		return Enumerable.Range (1, 3).Count (i => button.transform.FindChild ("Star" + i).gameObject.activeSelf);
+		return Enumerable.Range (1, 3).Count (i => Child (button.transform, "Star" + i).activeSelf);
 	}
 
 	static void Map ()
@@ -103,7 +103,7 @@ public static class Program
 		Engine.Run (1.5f);
 		GameObject page = GameObject.Find ("GetMoreLifes");
 		Console.WriteLine ("pages shown " + map.pieces [1].activeSelf + ", marker shown " + map.MovingIcon1.activeSelf + ", sound " + RPlayer.obj.Source1.clip.name
-			+ ", button back at y " + lives.transform.position.y + ", messages unread " + GameObject.Find ("FBMessageButton").transform.FindChild ("Badge").gameObject.activeSelf);
+			+ ", button back at y " + lives.transform.position.y + ", messages unread " + Child (GameObject.Find ("FBMessageButton").transform, "Badge").activeSelf);
 		Console.WriteLine ("lives page at local y " + page.transform.localPosition.y + ", scale " + page.transform.localScale.x + ", backdrop " + TargetBoard.obj.BlackImage.activeSelf + ", map input " + LController.isEnabled);
 	}
 

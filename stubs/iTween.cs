@@ -76,6 +76,8 @@ public class iTween : MonoBehaviour
 		running = true;
 		local = args.ContainsKey ("islocal") && (bool)args ["islocal"];
 		from = kind == "scale" ? transform.localScale : kind == "punch" || local ? transform.localPosition : transform.position;
+		if (kind != "fade")
+			return;
 		renderers = gameObject.Tree ().Select (g => g.renderer).Where (r => r != null).ToArray ();
 		alphas = renderers.Select (r => r.material.color.a).ToArray ();
 	}

@@ -15,7 +15,7 @@ public class MapTests
 	}
 
 	static GameObject Level (int n) { return GameObject.Find ("Level" + n); }
-	static bool Locked (int n) { return Level (n).transform.FindChild ("Lock").gameObject.activeSelf; }
+	static bool Locked (int n) { return Program.Child (Level (n).transform, "Lock").activeSelf; }
 	static Vector3 Number (int n) { return Level (n).transform.FindChild ("Lev_No").position; }
 
 	[Fact]
@@ -114,7 +114,7 @@ public class MapTests
 		Assert.False (map.MovingIcon1.activeSelf);
 		Assert.Equal ("sfx0", RPlayer.obj.Source1.clip.name);
 		Assert.Equal (0, button.transform.position.y, 3);
-		Assert.False (GameObject.Find ("FBMessageButton").transform.FindChild ("Badge").gameObject.activeSelf);
+		Assert.False (Program.Child (GameObject.Find ("FBMessageButton").transform, "Badge").activeSelf);
 		Assert.Equal (-3.609852f, page.transform.localPosition.y, 3);
 		Assert.Equal (1, page.transform.localScale.x, 3);
 		Assert.True (TargetBoard.obj.BlackImage.activeSelf);
