@@ -87,7 +87,8 @@ public static class Program
 
 		Console.WriteLine ("== Settings page");
 		SettingPageAnim settings = SettingPageAnim.obj;
-		Console.WriteLine ("sound volume " + AudioListener.volume + "; page shown " + settings.gameObject.activeSelf);
+		Console.WriteLine ("sound volume " + AudioListener.volume + "; page shown " + settings.gameObject.activeSelf + ", sound button scale " + settings.SoundBtn.transform.localScale.x
+			+ " alpha " + settings.SoundBtn.renderer.material.color.a);
 		settings.ShowSettingPage ();
 		Engine.Run (2);
 		Console.WriteLine ("shown at local y " + settings.transform.localPosition.y + ", sound button scale " + settings.SoundBtn.transform.localScale.x

@@ -253,7 +253,7 @@ public class LController: MonoBehaviour {
 				
 				if(index < totallevels)
 				{
-					Ls_PointerPosi[1] = g;
+					Ls_PointerPosi[index++] = g;
 				}
 				
 				g.GetComponent<LoadThisLevel>().clevel = no;

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class LcAnim : MonoBehaviour
 {
@@ -28,7 +29,7 @@ public class LcAnim : MonoBehaviour
 	public GameObject StarEff_1_posi;
 	public GameObject StarEff_2_posi;
 	public GameObject StarEff_3_posi;
-	private GameObject Effect_posi;
+	private Queue<GameObject> Effect_posi = new Queue<GameObject> ();
 
 	private Vector3 Board1_pos = new Vector3 (0f, 2.65f, 1F);
 	private Vector3 Board2_pos = new Vector3 (0f, -2.77f, 0.95f);
@@ -374,7 +375,7 @@ public class LcAnim : MonoBehaviour
 			cc.r = 1f;
 			cc.g = 1f;
 			Star2.transform.renderer.material.color = cc;
-			Effect_posi = StarEff_2_posi;
+			Effect_posi.Enqueue (StarEff_2_posi);
 			Invoke ("StarEffect", 0.3f);
 		}
 		// This runs for one or more stars, but not for zero, because ShowStars2 is only reached
@@ -398,7 +399,7 @@ public class LcAnim : MonoBehaviour
 			cc.r = 1f;
 			cc.g = 1f;
 			Star3.transform.renderer.material.color = cc;
-			Effect_posi = StarEff_3_posi;
+			Effect_posi.Enqueue (StarEff_3_posi);
 			Invoke ("StarEffect", 0.3f);
 		}
 	}
@@ -420,9 +421,9 @@ public class LcAnim : MonoBehaviour
 			cc.r = 1f;
 			cc.g = 1f;
 			Star1.transform.renderer.material.color = cc;
-			// StarEffect reads Effect_posi when it fires, 0.3 s later, so the position must be set
-			// before the Invoke.
-			Effect_posi = StarEff_1_posi;
+			// Each StarEffect takes the oldest queued position when it fires, 0.3 s later, so star 1
+			// keeps its own even when star 2 is queued before star 1's effect fires.
+			Effect_posi.Enqueue (StarEff_1_posi);
 			Invoke ("StarEffect", 0.3f);
 		}
 		
@@ -443,6 +444,7 @@ public class LcAnim : MonoBehaviour
 	
 	void StarEffect ()
 	{
-		GameObject tempEffect = Instantiate (Effect, Effect_posi.transform.position, Effect_posi.transform.rotation)as GameObject;
+		GameObject posi = Effect_posi.Dequeue ();
+		GameObject tempEffect = Instantiate (Effect, posi.transform.position, posi.transform.rotation)as GameObject;
 	}
 }

@@ -25,32 +25,32 @@ public class SettingPageAnim : MonoBehaviour {
 		
 		// Every button starts transparent and at zero scale, so ShowSettingPage can grow and fade
 		// them in from nothing.
-		iTween.FadeTo(SoundBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(MuteBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(NotificationBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(HintsBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(CloseBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(PromoBtn,iTween.Hash("alpha",0,"islocal",true));
+		iTween.FadeTo(SoundBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(MuteBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(NotificationBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(HintsBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(CloseBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(PromoBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
 		
 		
-		iTween.ScaleTo(SoundBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
-		iTween.ScaleTo(MuteBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
-		iTween.ScaleTo(NotificationBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
-		iTween.ScaleTo(HintsBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
-		iTween.ScaleTo(CloseBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
-		iTween.ScaleTo(PromoBtn,iTween.Hash("x",0,"y",0,"z",0,"islocal",true));
+		iTween.ScaleTo(SoundBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
+		iTween.ScaleTo(MuteBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
+		iTween.ScaleTo(NotificationBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
+		iTween.ScaleTo(HintsBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
+		iTween.ScaleTo(CloseBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
+		iTween.ScaleTo(PromoBtn,iTween.Hash("x",0,"y",0,"z",0,"time",0,"islocal",true));
 		
-		iTween.FadeTo(FbshareBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(HomeBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(AboutBtn,iTween.Hash("alpha",0,"islocal",true));
-		iTween.FadeTo(Hellp,iTween.Hash("alpha",0,"islocal",true));
+		iTween.FadeTo(FbshareBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(HomeBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(AboutBtn,iTween.Hash("alpha",0,"time",0,"islocal",true));
+		iTween.FadeTo(Hellp,iTween.Hash("alpha",0,"time",0,"islocal",true));
 		
 		// These four buttons scale only on x and y, leaving their z scale untouched both here and
 		// in the show and hide tweens.
-		iTween.ScaleTo(FbshareBtn,iTween.Hash("x",0,"y",0,"islocal",true));
-		iTween.ScaleTo(HomeBtn,iTween.Hash("x",0,"y",0,"islocal",true));
-		iTween.ScaleTo(AboutBtn,iTween.Hash("x",0,"y",0,"islocal",true));
-		iTween.ScaleTo(Hellp,iTween.Hash("x",0,"y",0,"islocal",true));
+		iTween.ScaleTo(FbshareBtn,iTween.Hash("x",0,"y",0,"time",0,"islocal",true));
+		iTween.ScaleTo(HomeBtn,iTween.Hash("x",0,"y",0,"time",0,"islocal",true));
+		iTween.ScaleTo(AboutBtn,iTween.Hash("x",0,"y",0,"time",0,"islocal",true));
+		iTween.ScaleTo(Hellp,iTween.Hash("x",0,"y",0,"time",0,"islocal",true));
 		
 		// obj is assigned only after the setup above succeeds, so a throw earlier in Awake leaves
 		// it unset.

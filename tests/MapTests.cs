@@ -37,6 +37,7 @@ public class MapTests
 		Assert.Equal ("32" + new string ('0', 23), PlayerPrefs.GetString (StoreManager.levelstarsStr));
 		Assert.Equal (Number (12).y, map.MovingIcon1.transform.position.y, 3);
 		Assert.Equal (Number (12).x, map.MovingIcon1.transform.position.x, 3);
+		Assert.Equal (new[] { Level (1), Level (25) }, new[] { map.Ls_PointerPosi [0], map.Ls_PointerPosi [24] });
 	}
 
 	[Fact]
@@ -135,7 +136,8 @@ public class MapTests
 
 		settings.ShowSettingPage ();
 		Engine.Run (0.15f);
-		Assert.True (settings.AboutBtn.transform.localScale.x < 1);
+		Assert.Equal (0, settings.AboutBtn.transform.localScale.x, 3);
+		Assert.Equal (0, settings.AboutBtn.renderer.material.color.a, 3);
 		Assert.False (LController.isEnabled);
 		Assert.True (TargetBoard.obj.BlackImage.activeSelf);
 		Engine.Run (1.85f);
