@@ -84,7 +84,7 @@ public static class Scenes
 		settings.transform.localPosition = new Vector3 (0, 12, 0);
 		Fill (settings, settings.gameObject);
 		Fill (Add<LS_CharAnim> ("Character"), null);
-		Add<Dorbedex> ("Scroller").transform.position = new Vector3 (0, 9, 0);
+		Add<VerticalScroller> ("Scroller").transform.position = new Vector3 (0, 9, 0);
 		return map;
 	}
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Dorbedex: MonoBehaviour {
+public class VerticalScroller: MonoBehaviour {
 
 	public float speed=0.05f;
 
