@@ -24,7 +24,7 @@ public class LcAnim : MonoBehaviour
 	public Vector3 Star2_pos;
 	public Vector3 Star3_pos;
 
-	private Color cc;
+	private Color starColor;
 	public GameObject Effect;
 	public GameObject StarEff_1_posi;
 	public GameObject StarEff_2_posi;
@@ -100,14 +100,14 @@ public class LcAnim : MonoBehaviour
 		
 		Booster_Popup.SetActive (false);
 		// Alpha 0 hides the stars until their reveal sets the color back to opaque white.
-		cc.a = 0;
-		Charactor.GetComponent<Animator> ().enabled = false;
+		starColor.a = 0;
+		Charactor.enabled = false;
 
 		Score.SetActive (false);
 		BestScore.SetActive (false);
-		Star1.transform.renderer.material.color = cc;
-		Star2.transform.renderer.material.color = cc;
-		Star3.transform.renderer.material.color = cc;
+		Star1.renderer.material.color = starColor;
+		Star2.renderer.material.color = starColor;
+		Star3.renderer.material.color = starColor;
 		RPlayer.obj.PlayClip (0, 1000);
 		RPlayer.obj.PlaySource3Clip (0, 1000);
 		RPlayer.obj.PlaySource4Clip (0, 1000);		
@@ -225,7 +225,7 @@ public class LcAnim : MonoBehaviour
 		iTween.FadeTo (NextBtn, iTween.Hash ("alpha", 0, "time", 0));
 		iTween.FadeTo (ShareBtn, iTween.Hash ("alpha", 0, "time", 0));
 		iTween.FadeTo (Charactor.gameObject, iTween.Hash ("alpha", 0, "time", 0));
-		iTween.FadeTo (CloseBtn.gameObject, iTween.Hash ("alpha", 0, "time", 0));
+		iTween.FadeTo (CloseBtn, iTween.Hash ("alpha", 0, "time", 0));
 		
 		iTween.FadeTo (Score, iTween.Hash ("alpha", 0, "time", 0));
 		iTween.FadeTo (BestScore, iTween.Hash ("alpha", 0, "time", 0));
@@ -239,8 +239,8 @@ public class LcAnim : MonoBehaviour
 		iTween.ScaleTo (BestScore, iTween.Hash ("x", 0, "y", 0f, "time", 0));
 		iTween.ScaleTo (Charactor.gameObject, iTween.Hash ("x", 0, "y", 0f, "time", 0));
 		
-		iTween.MoveTo (Score, iTween.Hash ("x",0.07111039f ,"time", 0, "islocal", true));
-		iTween.MoveTo (BestScore, iTween.Hash ("x",0.3461368f ,"time", 0, "islocal", true));
+		iTween.MoveTo (Score, iTween.Hash ("x",Score_pos.x ,"time", 0, "islocal", true));
+		iTween.MoveTo (BestScore, iTween.Hash ("x",BestScore_pos.x ,"time", 0, "islocal", true));
 
 		iTween.MoveTo (Board1, iTween.Hash ("y", Board1_pos.y, "time", 0.5f, "delay", 0.2f, "easetype", "easeInOutBack", "islocal", true));
 		iTween.MoveTo (Board2, iTween.Hash ("y", Board2_pos.y, "time", 0.5f, "delay", 0.01f, "easetype", "easeInOutBack", "islocal", true));
@@ -370,11 +370,11 @@ public class LcAnim : MonoBehaviour
 		{
 			RPlayer.obj.PlayClip (2, 1000);
 			iTween.ScaleTo (Star2, iTween.Hash ("x", Star2_Scale.x, "y", Star2_Scale.y, "z", Star2_Scale.z, "time", 0.3f, "delay", 0, "easetype", "easeOutSine", "islocal", true, "onComplete", "ShowStars3", "onCompleteTarget", gameObject));
-			cc.a = 1f;
-			cc.b = 1f;
-			cc.r = 1f;
-			cc.g = 1f;
-			Star2.transform.renderer.material.color = cc;
+			starColor.a = 1f;
+			starColor.b = 1f;
+			starColor.r = 1f;
+			starColor.g = 1f;
+			Star2.renderer.material.color = starColor;
 			Effect_posi.Enqueue (StarEff_2_posi);
 			Invoke ("StarEffect", 0.3f);
 		}
@@ -394,11 +394,11 @@ public class LcAnim : MonoBehaviour
 		if (bar.StarCount == 3) {
 			RPlayer.obj.PlayClip (3, 1000);
 			iTween.ScaleTo (Star3, iTween.Hash ("x", Star3_Scale.x, "y", Star3_Scale.y, "z", Star3_Scale.z, "time", 0.3f, "delay", 0, "easetype", "easeOutSine", "islocal", true));
-			cc.a = 1f;
-			cc.b = 1f;
-			cc.r = 1f;
-			cc.g = 1f;
-			Star3.transform.renderer.material.color = cc;
+			starColor.a = 1f;
+			starColor.b = 1f;
+			starColor.r = 1f;
+			starColor.g = 1f;
+			Star3.renderer.material.color = starColor;
 			Effect_posi.Enqueue (StarEff_3_posi);
 			Invoke ("StarEffect", 0.3f);
 		}
@@ -410,17 +410,17 @@ public class LcAnim : MonoBehaviour
 		BestScore.SetActive (true);
 		Score.GetComponent<TextMesh> ().text = "" + JMFUtils.gm.score;
 		BestScore.GetComponent<TextMesh> ().text = "" + High_Score [MironoLevelParserXML.currentLevel - 1];
-		Charactor.GetComponent<Animator> ().enabled = true;
+		Charactor.enabled = true;
 		if (bar.StarCount > 0) {
 			RPlayer.obj.PlayClip (1, 1000);
 			// Stars are chained: star 2 starts only from star 1's onComplete, and star 3 only from
 			// star 2's, so a star is shown only when every earlier star was shown.
 			iTween.ScaleTo (Star1, iTween.Hash ("x", Star1_Scale.x, "y", Star1_Scale.y, "z", Star1_Scale.z, "time", 0.3f, "delay", 0, "easetype", "easeOutSine", "islocal", true, "onComplete", "ShowStars2", "onCompleteTarget", gameObject));
-			cc.a = 1f;
-			cc.b = 1f;
-			cc.r = 1f;
-			cc.g = 1f;
-			Star1.transform.renderer.material.color = cc;
+			starColor.a = 1f;
+			starColor.b = 1f;
+			starColor.r = 1f;
+			starColor.g = 1f;
+			Star1.renderer.material.color = starColor;
 			// Each StarEffect takes the oldest queued position when it fires, 0.3 s later, so star 1
 			// keeps its own even when star 2 is queued before star 1's effect fires.
 			Effect_posi.Enqueue (StarEff_1_posi);
@@ -445,6 +445,6 @@ public class LcAnim : MonoBehaviour
 	void StarEffect ()
 	{
 		GameObject posi = Effect_posi.Dequeue ();
-		GameObject tempEffect = Instantiate (Effect, posi.transform.position, posi.transform.rotation)as GameObject;
+		Instantiate (Effect, posi.transform.position, posi.transform.rotation);
 	}
 }
