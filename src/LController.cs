@@ -170,10 +170,10 @@ public class LController: MonoBehaviour {
 			to_lno = 1;
 		
 		// Snap to the start button's number, then tween 2s after a 1s delay.
-		fc.transform.position = (levels[frm_no-1].transform.FindChild("Lev_No")).transform.position;
+		fc.transform.position = levels[frm_no-1].transform.FindChild("Lev_No").position;
 		
 		
-		Vector3 v3 = (levels[to_lno-1].transform.FindChild("Lev_No")).transform.position;
+		Vector3 v3 = levels[to_lno-1].transform.FindChild("Lev_No").position;
 		iTween.MoveTo(fc,
 			iTween.Hash("x",v3.x,
 				"y",v3.y,"z",v3.z,
@@ -191,10 +191,10 @@ public class LController: MonoBehaviour {
 		if(to_lno < 1)
 			to_lno = 1;
 		
-		fc.transform.position = (levels[frm_no-1].transform.FindChild("Lev_No")).transform.position;
+		fc.transform.position = levels[frm_no-1].transform.FindChild("Lev_No").position;
 		
 		
-		Vector3 v3 = (levels[to_lno-1].transform.FindChild("Lev_No")).transform.position;
+		Vector3 v3 = levels[to_lno-1].transform.FindChild("Lev_No").position;
 		iTween.MoveTo(fc,
 			iTween.Hash("x",v3.x,
 				"y",v3.y,"z",v3.z,
@@ -233,7 +233,7 @@ public class LController: MonoBehaviour {
 			{
 				InitializeParseUser.mee.saveUserDataToParse(
 					StoreManager.levelstarsStr,
-					starString.ToString());
+					starString);
 			}
 		}
 	}
@@ -308,9 +308,9 @@ public class LController: MonoBehaviour {
 		
 		// Upper limit is distance_to_attach times (pages - 1). It applies even while input is
 		// disabled.
-		if(cam.transform.position.y > distance_to_attach*pieces.Count-(distance_to_attach*1)) 
+		if(cam.transform.position.y > distance_to_attach*pieces.Count-distance_to_attach) 
 		{
-			cam.transform.position = new Vector3(cam.transform.position.x,distance_to_attach*pieces.Count-(distance_to_attach*1),cam.transform.position.z);	
+			cam.transform.position = new Vector3(cam.transform.position.x,distance_to_attach*pieces.Count-distance_to_attach,cam.transform.position.z);	
 		}
 			
 	}
