@@ -317,37 +317,37 @@ public class BoosterStrip : MonoBehaviour {
 		disableRocketV ();
 
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a new player unlocks nothing.
-		int temp = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
+		int levelsUnlocked = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
 
 		// Each check is independent. For example, a value of 12 unlocks lollipop (>9) and
 		// chacoplus (>10), but not grid (>13), magic (>14) or freeswitch (>20). Rocket H, Rocket V
 		// and Color Changer have no check here, so Awake leaves them disabled.
-		if(temp>9)
+		if(levelsUnlocked>9)
 		{
 			// The unlock keys are only ever set to 1 here.
 			PlayerPrefs.SetInt("IsLolipopUnlocked",1);
 			enableLolypop();
 		}
 
-		if(temp>14)
+		if(levelsUnlocked>14)
 		{
 			PlayerPrefs.SetInt("IsMagicUnlocked",1);
 			enableMagicStick();
 		}
 
-		if(temp>10)
+		if(levelsUnlocked>10)
 		{
 			PlayerPrefs.SetInt("IsChacoplusUnlocked",1);
 			enableChacoPlus();
 		}
 
-		if(temp>13)
+		if(levelsUnlocked>13)
 		{
 			PlayerPrefs.SetInt("IsGridUnlocked",1);
 			enableChacoGrid();
 		}
 
-		if(temp>20)
+		if(levelsUnlocked>20)
 		{
 			PlayerPrefs.SetInt("IsSwapUnlocked",1);
 			enableFreeSwitch();
